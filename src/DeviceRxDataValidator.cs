@@ -272,7 +272,7 @@ namespace Encore.BL.Validation
                     else
                         ret = (T)System.ComponentModel.TypeDescriptor.GetConverter(typeof(T)).ConvertTo(val, typeof(T));
                 }
-                catch (Exception e)
+                catch (System.Exception e)
                 {
                     Log.LogDebug("Error Getting value for validation.", e,
                         MethodBase.GetCurrentMethod().DeclaringType);

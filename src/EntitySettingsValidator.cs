@@ -6,7 +6,6 @@ using Encore.BL.Validation.Interface;
 using Encore.DataContainers;
 using Encore.DataContainers.Entity;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
-using Encore.Exception.BL.Business;
 
 namespace Encore.BL.Validation
 {

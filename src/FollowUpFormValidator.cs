@@ -4,10 +4,7 @@ using Encore.BL.Infrastructure;
 using Encore.BL.Validation.Interface;
 using Encore.DataContainers;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
-using Encore.Exception.BL.Business;
 using System.Diagnostics.CodeAnalysis;
-using Encore.Exception.ServiceLayer;
-using Encore.Exception.DC.DataContainers.Validation.SerializableExceptions;
 using Encore.Utilities;
 
 namespace Encore.BL.Validation

@@ -122,7 +122,7 @@ namespace Encore.BL.Validation
                     bRetVal = (calc == actual);
                 }
             }
-            catch (Exception)
+            catch (System.Exception)
             {
                 // return false in case of invalid formats
             }

@@ -1,0 +1,9 @@
+namespace Encore.DataContainers.Prescription
+{
+    /// <summary>
+    /// A prescription for an accessory.
+    /// </summary>
+    public class AccessoryPrescriptionData : BasePrescriptionData
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Encore.DataContainers.Prescription
+{
+    /// <summary>
+    /// A prescription for a humidifier.
+    /// </summary>
+    public class HumidifierPrescriptionData : BasePrescriptionData
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Encore.DataContainers.Prescription
+{
+    /// <summary>
+    /// A prescription for a mask.
+    /// </summary>
+    public class MaskPrescriptionData : BasePrescriptionData
+    {
+    }
+}

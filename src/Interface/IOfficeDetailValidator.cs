@@ -1,0 +1,11 @@
+using Encore.DataContainers.BusinessUnits;
+
+namespace Encore.BL.Validation.Interface
+{
+    /// <summary>
+    /// Validates OfficeDetail objects.
+    /// </summary>
+    public abstract class IOfficeDetailValidator : IValidator<OfficeDetail>
+    {
+    }
+}
