@@ -67,10 +67,9 @@ namespace Encore.BL.Validation
                 results.AddResult(new ValidationResult("Invalid URL. URL can not contain more than 100 characters", obj.Url, "OfficeDetailVR_InvalidUrl", "OfficeDetailVR_InvalidUrl", null));
             }
 
-            // The limit checked is 25 characters even though the message says 100.
             if (!String.IsNullOrEmpty(obj.WorkPhone) && obj.WorkPhone.Trim().Length > 25)
             {
-                results.AddResult(new ValidationResult("Invalid work phone number. Number can not contain more than 100 characters", obj.WorkPhone, "OfficeDetailVR_InvalidWorkPhoneNumber", "OfficeDetailVR_InvalidWorkPhoneNumber", null));
+                results.AddResult(new ValidationResult("Invalid work phone number. Number can not contain more than 25 characters", obj.WorkPhone, "OfficeDetailVR_InvalidWorkPhoneNumber", "OfficeDetailVR_InvalidWorkPhoneNumber", null));
             }
 
             // The time zone is cast to Int32 and must be greater than zero, so a zero or default
