@@ -93,8 +93,8 @@ namespace Encore.BL.Validation
         }
 
         /// <summary>
-        /// Only the serial's first length characters, upper-cased, are checksummed; startPosition
-        /// is not used. The stored CRC is read as hex, so "1A2B" parses to 6699. Any bad range or
+        /// The length characters from startPosition, upper-cased, are checksummed. The stored CRC
+        /// is read as hex, so "1A2B" parses to 6699. Any bad range or
         /// non-hex text yields false.
         /// </summary>
         public override bool CheckCRC16(int startPosition, int length, int CRCstartPosition, int CRCLength)
@@ -110,7 +110,7 @@ namespace Encore.BL.Validation
                     // input.
                     string bufferString = _serialNumber.ToUpper();
                     
-                    foreach (char c in bufferString.Substring(0, length).ToCharArray())
+                    foreach (char c in bufferString.Substring(startPosition, length).ToCharArray())
                     {
                         buffer.Add((byte)c);
                     }
