@@ -27,7 +27,8 @@ namespace Encore.BL.Validation
             ValidationResults results = new ValidationResults();
             
             // Lengths are measured after trimming, so leading and trailing spaces never count
-            // toward the limit; a null field is not handled here and reaches Trim directly.
+            // toward the limit; a null field other than the optional street 2 is not handled here
+            // and reaches Trim directly.
             if (obj.Street1.Trim().Length > 100)
             {
                 results.AddResult(new ValidationResult(
@@ -39,8 +40,8 @@ namespace Encore.BL.Validation
             }
 
             // Street 2 has the same 100 character limit as street 1, checked independently so both
-            // can be reported at once.
-            if (obj.Street2.Trim().Length > 100)
+            // can be reported at once. Street 2 is optional, so a null street 2 is skipped.
+            if (obj.Street2 != null && obj.Street2.Trim().Length > 100)
             {
                 results.AddResult(new ValidationResult(
                     "Invalid street 2 length.  Must be <= 100 characters.", // Invalid street 2 length.  Must be <= 100 characters.

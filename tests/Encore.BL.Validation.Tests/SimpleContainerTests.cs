@@ -127,6 +127,10 @@ namespace Encore.BL.Validation.Tests
             var address = new AddressData { Street1 = new string('s', 100) + "  ", City = new string('c', 100), State = new string('t', 50), Country = new string('o', 50), PostalCode = new string('p', 25) };
             Assert.Empty(new AddressValidator().Validate(address));
 
+            // Street 2 is optional: an address without one is valid.
+            address.Street2 = null;
+            Assert.Empty(new AddressValidator().Validate(address));
+
             var bad = new AddressData { Street1 = new string('s', 101), Street2 = new string('s', 101), City = new string('c', 101), State = new string('t', 51), Country = new string('o', 51), PostalCode = new string('p', 26) };
             Assert.Equal(new[] { "AddressVR_InvalidStreet1", "AddressVR_InvalidStreet2", "AddressVR_InvalidCity", "AddressVR_InvalidState", "AddressVR_InvalidCountry", "AddressVR_InvalidPostalCode" },
                 new AddressValidator().Validate(bad).Keys());
