@@ -270,7 +270,10 @@ namespace Encore.BL.Validation
                         ret = (T)o;
                     }
                     else
-                        ret = (T)System.ComponentModel.TypeDescriptor.GetConverter(typeof(T)).ConvertTo(val, typeof(T));
+                    {
+                        System.ComponentModel.TypeConverter converter = System.ComponentModel.TypeDescriptor.GetConverter(typeof(T));
+                        ret = (T)(converter.CanConvertFrom(val.GetType()) ? converter.ConvertFrom(val) : converter.ConvertTo(val, typeof(T)));
+                    }
                 }
                 catch (System.Exception e)
                 {

@@ -305,7 +305,8 @@ namespace Encore.BL.Validation
                     }
                     else //try the TypeConverter
                     {
-                        returnValue = (T)System.ComponentModel.TypeDescriptor.GetConverter(typeof(T)).ConvertTo(val, typeof(T));
+                        System.ComponentModel.TypeConverter converter = System.ComponentModel.TypeDescriptor.GetConverter(typeof(T));
+                        returnValue = (T)(converter.CanConvertFrom(val.GetType()) ? converter.ConvertFrom(val) : converter.ConvertTo(val, typeof(T)));
                     }
                 }
                 catch (System.Exception )
