@@ -56,6 +56,7 @@ namespace Encore.BL.Validation
         public override ValidationResults Validate(string obj)
         {
             _serialNumber = obj;
+            _validationResults = new ValidationResults();
 
             
             // Rules are validated against this type, so they can reach only members this class
@@ -65,8 +66,8 @@ namespace Encore.BL.Validation
             RuleSet ruleSet = DeviceDefinitionUtilities.GetSerialNumberValidationRules(typeof(SerialNumberValidator), _serialNumberType);
             ruleSet.Execute(execution);
 
-            // The same results object is returned on every call, so errors from an earlier
-            // Validate on this instance stay in it.
+            // Each call starts new results, so errors from an earlier Validate on this instance
+            // do not carry over.
             return _validationResults;
         }
 

@@ -30,8 +30,11 @@ namespace Encore.BL.Validation.Tests
             Assert.Equal(new[] { "Serial number must start with GP" }, ValidateSerial("XP240315104220D6"));
             Assert.Equal(new[] { "Serial number revision must be a digit", "Serial number unit must be 001 to 999", "Serial number check code is invalid" },
                 ValidateSerial("GP240315R0004XXX"));
-            Assert.Equal(new[] { "SERIAL_NUMBER_VALIDATION_ERROR" },
-                ((ISerialNumberValidator)DIContext.GetObject("SerialNumberValidator", "GP16")).Validate("GP240315104220D7").Keys());
+            var validator = (ISerialNumberValidator)DIContext.GetObject("SerialNumberValidator", "GP16");
+            Assert.Equal(new[] { "SERIAL_NUMBER_VALIDATION_ERROR" }, validator.Validate("GP240315104220D7").Keys());
+
+            // The same validator then passes a good serial number: no earlier errors carry over.
+            Assert.Empty(validator.Validate(GoodSerial));
         }
 
         private static Dictionary<string, DeviceRxSetting> Settings(string mode, string attribute, params (string Name, object Value)[] values)
@@ -75,6 +78,10 @@ namespace Encore.BL.Validation.Tests
             // Each group is checked against its own settings.
             Assert.Equal(new[] { "IPAP_must_not_be_below_EPAP" },
                 new DeviceRxDataValidator().Validate(Prescription(Cpap(), Settings("BiLevel", "Standard", ("IPAP", 8m), ("EPAP", 9m)))).Keys());
+
+            // A yes/no setting stored as text is read as its value.
+            Assert.Equal(new[] { "Ramp_time_is_required_when_ramp_is_on" },
+                new DeviceRxDataValidator().Validate(Prescription(Settings("CPAP", "Standard", ("Pressure", 10m), ("Ramp", 0), ("RampEnabled", "true")))).Keys());
         }
 
         [Theory]
@@ -154,6 +161,10 @@ namespace Encore.BL.Validation.Tests
             Assert.Equal(new[] { "IPAP must be 4 to 25 cmH2O", "Pressures must be in steps of 0.5 cmH2O" }, results.Select(result => result.Message));
 
             Assert.Equal(new[] { "Prescription has no settings" }, new EDIDeviceRxDataValidator().Validate(Prescription()).Select(result => result.Message));
+
+            // A yes/no setting stored as text is read as its value.
+            Assert.Equal(new[] { "Ramp time is required when ramp is on" },
+                new EDIDeviceRxDataValidator().Validate(Prescription(Settings("CPAP", "Standard", ("Pressure", 10m), ("Ramp", 0), ("RampEnabled", "true")))).Select(result => result.Message));
         }
     }
 }
