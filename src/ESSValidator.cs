@@ -52,12 +52,12 @@ namespace Encore.BL.Validation
                     questionNumbers.Add(question.QuestionNumber, question);
                 }
 
-                // A negative answer is reported even for a question with a duplicate number,
-                // because the lookup always reads the first question stored under that number.
+                // A negative answer is reported against this question, even when its number
+                // repeats an earlier one.
                 if (question.Answer < 0)
                 {
                     validationResults.AddResult(new ValidationResult("Question answer is invalid, must be 0 or above.",
-                        questionNumbers[question.QuestionNumber], "ESSVR_InvalidQuestionMinAnswer",
+                        question, "ESSVR_InvalidQuestionMinAnswer",
                         "ESSVR_InvalidQuestionMinAnswer", null));
 
                 }
@@ -73,7 +73,7 @@ namespace Encore.BL.Validation
                     if (question.Answer > maxAnswer)
                     {
                         validationResults.AddResult(new ValidationResult("Question answer is invalid, must be at or below the maximum.",
-                        questionNumbers[question.QuestionNumber], "ESSVR_InvalidQuestionMaxAnswer",
+                        question, "ESSVR_InvalidQuestionMaxAnswer",
                         "ESSVR_InvalidQuestionMaxAnswer", null));
                     }
                 }
