@@ -21,8 +21,8 @@ namespace Encore.BL.Validation
             ValidationResults results = new ValidationResults();
 
             // Need to validate the interaction because it isn't done in the ORM.
-            IInteractionValidator onvf = new InteractionValidator();
-            results.AddAllResults(onvf.Validate(obj));
+            IInteractionValidator interactionValidator = new InteractionValidator();
+            results.AddAllResults(interactionValidator.Validate(obj));
 
             #region Validate
 

@@ -29,8 +29,8 @@ namespace Encore.BL.Validation
             var results = new ValidationResults();
 
             // ensure interaction data is valid
-            var interactionResults = new InteractionValidator();
-            results.AddAllResults(interactionResults.Validate(obj));
+            var interactionValidator = new InteractionValidator();
+            results.AddAllResults(interactionValidator.Validate(obj));
 
             // check to see if a question has answer of 0 or above. Also, check to see that question number does not exist yet
             IQuestionValidator validator = new QuestionValidator();

@@ -18,9 +18,9 @@ namespace Encore.BL.Validation
             var results = new ValidationResults();
 
             // ensure interaction data is valid
-            var interactionResults = new InteractionValidator();
+            var interactionValidator = new InteractionValidator();
             // Interaction errors are collected but do not stop the session time checks.
-            results.AddAllResults(interactionResults.Validate(obj));
+            results.AddAllResults(interactionValidator.Validate(obj));
 
             // no additional business logic to enforce
             // only need some early checks that the first and last session times have values
