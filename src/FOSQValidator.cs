@@ -25,29 +25,29 @@ namespace Encore.BL.Validation
             IInteractionValidator interactionValidator = new InteractionValidator();
             results.AddAllResults(interactionValidator.Validate(obj));
 
-            IQuestionValidator qstn = new QuestionValidator();
-            var qList = new Dictionary<int, Question>();
+            IQuestionValidator questionValidator = new QuestionValidator();
+            var questionNumbers = new Dictionary<int, Question>();
             foreach (var q in obj.Questions)
             {
-                results.AddAllResults(qstn.Validate(q));
+                results.AddAllResults(questionValidator.Validate(q));
 
                 // A repeated question number is reported against the first question stored under
                 // that number; the later duplicate is not added, so lookups below still find the
                 // first one.
-                if (qList.ContainsKey(q.QuestionNumber))
+                if (questionNumbers.ContainsKey(q.QuestionNumber))
                 {
-                    results.AddResult(new ValidationResult("Cannot have two questions with the same question number.", qList[q.QuestionNumber], "FOSQVR_QuestionNumberExists", "FOSQVR_QuestionNumberExists", null));
+                    results.AddResult(new ValidationResult("Cannot have two questions with the same question number.", questionNumbers[q.QuestionNumber], "FOSQVR_QuestionNumberExists", "FOSQVR_QuestionNumberExists", null));
                 }
                 else
                 {
-                    qList.Add(q.QuestionNumber, q);
+                    questionNumbers.Add(q.QuestionNumber, q);
                 }
 
                 // This repeats the negative-answer check already done by QuestionValidator, so a
                 // negative answer produces two messages with different keys.
                 if (q.Answer < 0)
                 {
-                    results.AddResult(new ValidationResult("Question answer is invalid, must be 0 or above.", qList[q.QuestionNumber], "FOSQVR_InvalidQuestionMinAnswer", "FOSQVR_InvalidQuestionMinAnswer", null));
+                    results.AddResult(new ValidationResult("Question answer is invalid, must be 0 or above.", questionNumbers[q.QuestionNumber], "FOSQVR_InvalidQuestionMinAnswer", "FOSQVR_InvalidQuestionMinAnswer", null));
                 }
 
                 // The answer limit comes from the MaxQuestionAnswer member named "Q" plus the
@@ -59,12 +59,12 @@ namespace Encore.BL.Validation
                     var maxAnswerValue = Convert.ToInt32(Enum.Parse(typeof(MaxQuestionAnswer), maxAnswerString));
                     if (q.Answer > maxAnswerValue)
                     {
-                        results.AddResult(new ValidationResult("Question answer is invalid, must be at or beloe the maximum.", qList[q.QuestionNumber], "FOSQVR_InvalidQuestionMaxAnswer", "FOSQVR_InvalidQuestionMaxAnswer", null));
+                        results.AddResult(new ValidationResult("Question answer is invalid, must be at or beloe the maximum.", questionNumbers[q.QuestionNumber], "FOSQVR_InvalidQuestionMaxAnswer", "FOSQVR_InvalidQuestionMaxAnswer", null));
                     }
                 }
                 else
                 {
-                    results.AddResult(new ValidationResult("Question number is invalid.", qList[q.QuestionNumber], "FOSQVR_InvalidQuestionNumber", "FOSQVR_InvalidQuestionNumber", null));
+                    results.AddResult(new ValidationResult("Question number is invalid.", questionNumbers[q.QuestionNumber], "FOSQVR_InvalidQuestionNumber", "FOSQVR_InvalidQuestionNumber", null));
                 }
             }
 
