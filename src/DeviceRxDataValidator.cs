@@ -65,9 +65,9 @@ namespace Encore.BL.Validation
                         }
                         else
                         {
-                            List<String> modeAttirbutes = DeviceDefinitionUtilities.GetUnitModeAttributes(obj.Device, obj.CircuitType, value);
+                            List<String> modeAttributes = DeviceDefinitionUtilities.GetUnitModeAttributes(obj.Device, obj.CircuitType, value);
 
-                            if (!modeAttirbutes.Contains(attribute))
+                            if (!modeAttributes.Contains(attribute))
                             {
                                 _vrs.AddResult(new ValidationResult("Invalid Mode Attribute", obj, "InvalidDeviceModeAttribute", "InvalidDeviceModeAttribute", null));
                             }
@@ -143,14 +143,14 @@ namespace Encore.BL.Validation
             bool? isBiLevelTrialStarted;
             patientDAL.GetPatientBiLevelTrialStatuses(_deviceRxData.PatientID, out isBiLevelTrialUsed, 
                 out biLevelTrialEndTime, out isBiLevelTrialStarted);
-            bool isBiLevelTrailLocalStarted = false;
+            bool isBiLevelTrialLocalStarted = false;
 
             // A null started status counts as not started.
             if (isBiLevelTrialUsed || (isBiLevelTrialStarted.HasValue && isBiLevelTrialStarted.Value))
             {
-                isBiLevelTrailLocalStarted = true;
+                isBiLevelTrialLocalStarted = true;
             }
-            return isBiLevelTrailLocalStarted;
+            return isBiLevelTrialLocalStarted;
         }
 
         public override int GetStringLength(string FullSettingPropertyName)
