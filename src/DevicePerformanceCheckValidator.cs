@@ -82,9 +82,8 @@ namespace Encore.BL.Validation
             // two codes with 3 are flagged.
             var mostRepeatNum = 1;
 
-            foreach (var p in obj.PerformanceCodes.Select(f => f.Sequence).Distinct())
+            foreach (var item in obj.PerformanceCodes.Select(f => f.Sequence).Distinct())
             {
-                var item = p;
                 var repeats = obj.PerformanceCodes.Where(e => e.Sequence == item).Count();
 
                 if (repeats > mostRepeatNum)

@@ -41,7 +41,7 @@ namespace Encore.BL.Validation
             _validateSerialNumber = false;
             _vrs = new ValidationResults();
             BasePrescriptionValidator basePrescriptionValidator = new BasePrescriptionValidator();
-            _vrs.AddAllResults(((IValidator<BasePrescriptionData>)basePrescriptionValidator).Validate(obj));
+            _vrs.AddAllResults(basePrescriptionValidator.Validate(obj));
 
             if (String.IsNullOrEmpty(obj.Device))
             {
@@ -260,14 +260,12 @@ namespace Encore.BL.Validation
                     else if (typeof(T) == typeof(decimal))
                     {
                         decimal tDec = Convert.ToDecimal(val);
-                        object o = (object)tDec;
-                        ret = (T)o;
+                        ret = (T)(object)tDec;
                     }
                     else if (typeof(T) == typeof(int))
                     {
                         int tInt = Convert.ToInt32(val);
-                        object o = (object)tInt;
-                        ret = (T)o;
+                        ret = (T)(object)tInt;
                     }
                     else
                     {
