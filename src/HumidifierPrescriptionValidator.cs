@@ -29,7 +29,7 @@ namespace Encore.BL.Validation
             // returned.
             if (!Encore.Utilities.Validator.ValidateDatabaseId(obj.Equipment.ID))
             {
-                results.AddResult(new ValidationResult("The humidifier model ID is a required field.", obj.Equipment.ID, "HumidifierPrescriptionVR_HumidifierModelIDRequired", "HumidifierPrescriptionVR_HumidifierModelIDRequired", null)); ;
+                results.AddResult(new ValidationResult("The humidifier model ID is a required field.", obj.Equipment.ID, "HumidifierPrescriptionVR_HumidifierModelIDRequired", "HumidifierPrescriptionVR_HumidifierModelIDRequired", null));
             }
             return results;
         }

@@ -28,7 +28,7 @@ namespace Encore.BL.Validation
             // Equipment must be non-null here, or reading its ID throws.
             if (!Encore.Utilities.Validator.ValidateDatabaseId(obj.Equipment.ID))
             {
-                results.AddResult(new ValidationResult("The mask model ID is a required field.", obj.Equipment.ID, "MaskPrescriptionVR_MaskModelIDRequired", "MaskPrescriptionVR_MaskModelIDRequired", null)); ;
+                results.AddResult(new ValidationResult("The mask model ID is a required field.", obj.Equipment.ID, "MaskPrescriptionVR_MaskModelIDRequired", "MaskPrescriptionVR_MaskModelIDRequired", null));
             }
 
             // Only the small-date range is checked here; there is no future-date limit as in
